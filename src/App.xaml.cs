@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace DirectoryV02
+{
+    public partial class App : Application
+    {
+    }
+}
