@@ -289,7 +289,7 @@ namespace DirectoryV02
 
         private void ForwardButton_Click(object sender, RoutedEventArgs e)
         {
-            // The tab strip scrolls in pixels, so each click moves it by 1 unit.
+            // The tab strip scrolls by whole tabs (CanContentScroll), so each click moves it by one tab.
             ScrollTabs.ScrollToHorizontalOffset(ScrollTabs.HorizontalOffset + 1);
         }
 
