@@ -23,10 +23,10 @@ namespace DirectoryV02
             int Similar;
             int MinSimilar = 1000000000;
 
-            var UpsQuery = db.Database.SqlQuery<Termine>("SELECT * FROM Termines");
-            foreach (Termine ups in UpsQuery)
+            var TermineQuery = db.Database.SqlQuery<Termine>("SELECT * FROM Termines");
+            foreach (Termine termine in TermineQuery)
             {
-                NameHave = ups.Name;
+                NameHave = termine.Name;
                 Similar = LivenshteinRange(NameHave, SimilarSearchString);
                 if (Similar < MinSimilar)
                 {
@@ -57,8 +57,8 @@ namespace DirectoryV02
                 {
                     // The comparison is case-sensitive. Example: "cat" vs "cut" gives 1
                     // substitution, and "cat" vs "cats" gives 1 insertion.
-                    int Cost = (string1[i - 1] == string2[j - 1]) ? 0 : 1;
-                    cost[i, j] = Math.Min(Math.Min(cost[i - 1, j] + 1, cost[i, j - 1] + 1), cost[i - 1, j - 1] + Cost);
+                    int SubstitutionCost = (string1[i - 1] == string2[j - 1]) ? 0 : 1;
+                    cost[i, j] = Math.Min(Math.Min(cost[i - 1, j] + 1, cost[i, j - 1] + 1), cost[i - 1, j - 1] + SubstitutionCost);
                 }
             }
             return cost[string1.Length, string2.Length];
