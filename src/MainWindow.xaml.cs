@@ -90,21 +90,21 @@ namespace DirectoryV02
         {
             // Card for one search hit. Its Name carries the term id, and clicking it opens the
             // term in a tab.
-            Card UpsCard = new Card()
+            Card card = new Card()
             {
                 Name = Name,
                 Margin = new Thickness(5, 10, 0, 0),
                 Width = 505,
                 Height = 80
         };
-        UpsCard.MouseDown += PanelTermines_Click;
-        UpsCard.MouseEnter += (object obj, MouseEventArgs evnt) =>
+        card.MouseDown += PanelTermines_Click;
+        card.MouseEnter += (object obj, MouseEventArgs evnt) =>
         {
-            UpsCard.Background = new SolidColorBrush(Color.FromRgb(242, 242, 242));
+            card.Background = new SolidColorBrush(Color.FromRgb(242, 242, 242));
         };
-        UpsCard.MouseLeave += (object obj, MouseEventArgs evnt) =>
+        card.MouseLeave += (object obj, MouseEventArgs evnt) =>
         {
-            UpsCard.Background = new SolidColorBrush(Color.FromRgb(255, 255, 255));
+            card.Background = new SolidColorBrush(Color.FromRgb(255, 255, 255));
         };
         Label NameLabel = new Label()
         {
@@ -114,8 +114,8 @@ namespace DirectoryV02
             Width = 500,
             Height = 60
             };
-            MainPanel.Children.Add(UpsCard);
-            UpsCard.Content = NameLabel;
+            MainPanel.Children.Add(card);
+            card.Content = NameLabel;
         }
         /// <summary>
         /// Shown when nothing matches. It suggests the closest term name, and clicking it searches
@@ -130,7 +130,7 @@ namespace DirectoryV02
             if (!MainPanel.Children.OfType<Card>().Any(existing => Equals(existing.Tag, Name)))
             {
                 LabelText = "По вашему запросу ничено не найдено.\nВозможно вы искали \"" + Name + "\".";
-                Card UpsCard = new Card()
+                Card card = new Card()
                 {
                     Tag = Name,
                     Margin = new Thickness(5, 10, 0, 0),
@@ -138,7 +138,7 @@ namespace DirectoryV02
                     Height = 80,
                     Background = new SolidColorBrush(Color.FromArgb(255, 252, 129, 129))
                 };
-                UpsCard.MouseDown += SimStringLabel_Click;
+                card.MouseDown += SimStringLabel_Click;
 
                 Label NameLabel = new Label()
                 {
@@ -148,8 +148,8 @@ namespace DirectoryV02
                     Width = 550,
                     Height = 70
                 };
-                MainPanel.Children.Add(UpsCard);
-                UpsCard.Content = NameLabel;
+                MainPanel.Children.Add(card);
+                card.Content = NameLabel;
             }
         }
         //---------Конечные функции---------//
