@@ -22,10 +22,10 @@ namespace DirectoryV02
         static SolidColorBrush EnterBorderBackground =
             new SolidColorBrush(Color.FromArgb(255, 188, 188, 188));
 
-        static SolidColorBrush ActiveTextBackground = 
+        static SolidColorBrush ActiveTextForeground = 
             new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
 
-        static SolidColorBrush PassiveTextBackground =
+        static SolidColorBrush PassiveTextForeground =
             new SolidColorBrush(Color.FromArgb(255, 0, 0, 0));
         /// <summary>
         /// Shared by all instances. Holds at most one tab per term id, because the constructor
@@ -55,7 +55,7 @@ namespace DirectoryV02
         TextBlock TextName = new TextBlock()
         {
             Width = 100,
-            Foreground = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255) ),
+            Foreground = ActiveTextForeground,
             Height = 15,
             Margin = new Thickness(10, 0, 0, 0)
         };
@@ -143,8 +143,8 @@ namespace DirectoryV02
         public void Activate() {
             active = true;
             MainBody.Background = ActiveBorderBackground;
-            TextName.Foreground = ActiveTextBackground;
-            CloseButton.Foreground = ActiveTextBackground;
+            TextName.Foreground = ActiveTextForeground;
+            CloseButton.Foreground = ActiveTextForeground;
             foreach (Window win in App.Current.Windows)
             {
                 if (win.GetType() == typeof(MainWindow))
@@ -168,9 +168,9 @@ namespace DirectoryV02
         }
         public void Deactivate() { 
             active = false;
-            TextName.Foreground = PassiveTextBackground;
+            TextName.Foreground = PassiveTextForeground;
             MainBody.Background = PassiveBorderBackground;
-            CloseButton.Foreground = PassiveTextBackground;
+            CloseButton.Foreground = PassiveTextForeground;
         }
         private void CloseButton_Click( object sender, RoutedEventArgs e)
         {
